@@ -8,7 +8,6 @@ namespace Level_7
         public string OtherTag = "GroundCubes";
         public Vector3 finalSize;
 
-        Transform trans;
         void OnParticleCollision(GameObject other)
         {
             if (other.CompareTag(OtherTag))
@@ -17,7 +16,7 @@ namespace Level_7
                 // Turning off the collider stops later particle hits on this cube from counting
                 // again.
                 other.GetComponent<BoxCollider>().enabled = false;
-                trans = other.transform;
+                Transform trans = other.transform;
                 // A zero-length scale to 0 hides the cube, then it is shown and grows over 2 s.
                 // Progress counts right away, not after the growth.
                 trans.DOScale(0, 0).OnComplete(() =>
