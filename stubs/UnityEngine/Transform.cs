@@ -13,7 +13,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Transform parent { get; private set; }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 position
         {
