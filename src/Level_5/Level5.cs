@@ -85,8 +85,8 @@ namespace Level_5
         private float delay;
         /// <summary>
         /// Shows child count, starting at the previous sibling's position with zero scale, and
-        /// grows it to its own transform. Each next child takes 0.01 s less: 0.5, 0.49, 0.48. The
-        /// parameters shadow the time and delay fields.
+        /// grows it to its own transform, then the next child until the last. Each next child
+        /// takes 0.01 s less: 0.5, 0.49, 0.48. The parameters shadow the time and delay fields.
         /// </summary>
         public void Animate(int count, Transform parent, float time, float delay)
         {
@@ -109,7 +109,10 @@ namespace Level_5
             go.DOLocalRotate(rotation, time).SetUpdate(true);
             go.DOScale(scale, time).SetUpdate(true).OnComplete(() =>
             {
-                Animate(count + 1, parent, time - .01f, delay);
+                if (count + 1 < parent.childCount)
+                {
+                    Animate(count + 1, parent, time - .01f, delay);
+                }
             });
 
         }

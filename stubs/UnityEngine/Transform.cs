@@ -44,6 +44,8 @@ namespace UnityEngine
             eulerAngles = worldAngles;
         }
 
+        public int childCount => children.Count;
+
         public Transform GetChild(int index)
         {
             return children[index];
