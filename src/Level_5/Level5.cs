@@ -20,7 +20,7 @@ namespace Level_5
         public Transform[] totalcubes;
         public Transform trailer_localPOs;
         int count;
-        int inervsecount;
+        int inversecount;
         Transform go;
         Vector3 position;
         Vector3 rot;
@@ -45,16 +45,16 @@ namespace Level_5
             count = 0;
             // cubespos and cubesparent are used from the first entry and totalcubes from the last;
             // for example, 3 cubes uses indexes 2, 1, 0.
-            inervsecount = totalcubes.Length - 1;
+            inversecount = totalcubes.Length - 1;
         }
 
         public void Objective1Completed()
         {
             // Each call uses one entry of each array. Calls beyond their lengths throw
             // IndexOutOfRangeException.
-            StartAnimation(cubespos[count], cubesparent[count], totalcubes[inervsecount]);
+            StartAnimation(cubespos[count], cubesparent[count], totalcubes[inversecount]);
             count++;
-            inervsecount--;
+            inversecount--;
         }
 
         public void StartAnimation(Transform pos, Transform parent, Transform cube)
